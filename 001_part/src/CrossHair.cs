@@ -1,0 +1,22 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public partial class CrossHair : MonoBehaviour
+{
+    public virtual void Update()
+    {
+    }
+
+    public virtual void OnGUI()
+    {
+        // Screen size divided by 2.1 and 2.26 puts the label's top-left just up and left of
+        // centre, e.g. 1920x1080 gives (914, 478); the 200x200 box is only clipping room for the
+        // image.
+        GUI.Label(new Rect(Screen.width / 2.1F, Screen.height / 2.26F, (float)(200), (float)(200)), aim);
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,54 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public partial class ZoomCamera : MonoBehaviour
+{
+    public ZoomCamera()
+    {
+        zoom = 25;
+        normal = 60;
+        smooth = 5;
+    }
+
+    public virtual void Start()
+    {
+    }
+
+    public virtual void Zoom()
+    {
+        IsZoomed = !IsZoomed;
+    }
+
+    public virtual void Update()
+    {
+        bool cond0 = true;
+        // Right-click toggles zoom only when no finger is on the screen, so a touch does not also
+        // act as a mouse press.
+        if (Input.GetMouseButtonDown(1) && Input.touchCount == 0)
+        {
+            IsZoomed = !IsZoomed;
+        }
+        if (IsZoomed == cond0)
+        {
+            // Lerping by deltaTime*smooth each frame eases the view toward 25 degrees without ever
+            // quite reaching it; at 60 fps about 8% of the gap closes per frame.
+            this.camera.fieldOfView = Mathf.Lerp(this.camera.fieldOfView, (float)zoom,
+                                                 Time.deltaTime * smooth);
+            // The gun and scope overlay are swapped every frame, so both must be assigned.
+            gun.SetActive(false);
+            zoompannel.SetActive(true);
+        }
+        else
+        {
+            this.camera.fieldOfView = Mathf.Lerp(this.camera.fieldOfView, (float)normal,
+                                                 Time.deltaTime * smooth);
+            zoompannel.SetActive(false);
+            gun.SetActive(true);
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}
