@@ -5,6 +5,11 @@ using UnityEngine;
 [Serializable]
 public partial class BulletHole : MonoBehaviour
 {
+    public int amount;
+    public AudioClip gunSnd;
+    public GameObject Muzzleflash;
+    public GameObject[] bulletTex;
+
     public BulletHole()
     {
     }

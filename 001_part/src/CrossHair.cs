@@ -4,6 +4,8 @@ using UnityEngine;
 [Serializable]
 public partial class CrossHair : MonoBehaviour
 {
+    public Texture2D aim;
+
     public virtual void Update()
     {
     }

@@ -4,6 +4,13 @@ using UnityEngine;
 [Serializable]
 public partial class ZoomCamera : MonoBehaviour
 {
+    public int zoom;
+    public int normal;
+    public float smooth;
+    public bool IsZoomed;
+    public GameObject gun;
+    public GameObject zoompannel;
+
     public ZoomCamera()
     {
         zoom = 25;

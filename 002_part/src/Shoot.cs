@@ -214,31 +214,31 @@ public static	bool adfalse =true;
 	}
 	void Ducks4(){
 		duck4.GetComponent<hoMove>().Stop();
-		print("duck 3 is  Stop"); 
+		print("duck 4 is  Stop"); 
 	}
 	void Ducks5(){
 		duck5.GetComponent<hoMove>().Stop();
-		print("duck 3 is  Stop"); 
+		print("duck 5 is  Stop"); 
 	}
 	void Ducks6(){
 		duck6.GetComponent<hoMove>().Stop();
-		print("duck 3 is  Stop"); 
+		print("duck 6 is  Stop"); 
 	}
 	void Ducks7(){
 		duck7.GetComponent<hoMove>().Stop();
-		print("duck 3 is  Stop"); 
+		print("duck 7 is  Stop"); 
 	}
 	void Ducks8(){
 		duck8.GetComponent<hoMove>().Stop();
-		print("duck 3 is  Stop"); 
+		print("duck 8 is  Stop"); 
 	}
 	void Ducks9(){
 		duck9.GetComponent<hoMove>().Stop();
-		print("duck 3 is  Stop"); 
+		print("duck 9 is  Stop"); 
 	}
 	void Ducks10(){
 		duck10.GetComponent<hoMove>().Stop();
-		print("duck 3 is  Stop"); 
+		print("duck 10 is  Stop"); 
 	}
 
 	IEnumerator ReloadDelay(){
