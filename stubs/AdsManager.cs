@@ -4,15 +4,15 @@ using UnityEngine;
 
 public class AdsManager
 {
-    public static readonly AdsManager Instance = new AdsManager();
+	public static readonly AdsManager Instance = new AdsManager();
 
-    public void ShowInterstitial()
-    {
-        Debug.Log("Ad: interstitial");
-    }
+	public void ShowInterstitial()
+	{
+		Debug.Log("Ad: interstitial");
+	}
 
-    public void ShowBannnerAtBottom()
-    {
-        Debug.Log("Ad: banner at bottom");
-    }
+	public void ShowBannnerAtBottom()
+	{
+		Debug.Log("Ad: banner at bottom");
+	}
 }

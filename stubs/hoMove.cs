@@ -4,18 +4,18 @@ using UnityEngine;
 
 public class hoMove : MonoBehaviour
 {
-    public Vector3 direction = Vector3.right;
-    public float speed;
-    public bool stopped { get; private set; }
+	public Vector3 direction = Vector3.right;
+	public float speed;
+	public bool stopped { get; private set; }
 
-    void Update()
-    {
-        if (!stopped)
-            transform.position = transform.position + direction * (speed * Time.deltaTime);
-    }
+	void Update()
+	{
+		if (!stopped)
+			transform.position = transform.position + direction * (speed * Time.deltaTime);
+	}
 
-    public void Stop()
-    {
-        stopped = true;
-    }
+	public void Stop()
+	{
+		stopped = true;
+	}
 }
