@@ -54,8 +54,8 @@ public static class Program
 		var stopped = GameObject.scene.Where(g => g.GetComponent<hoMove>()?.stopped == true).Select(g => g.name);
 		var next = "Level" + (int.TryParse(Application.loadedLevelName.Replace("Level", ""), out var n) ? n + 1 : 1);
 		var aim = GUI.lastRect;
-		return $"[t={Time.time:0.00}] count {shoot.countText.text} | fov {shoot.camera.fieldOfView:0.0} | sounds " +
-			$"{shoot.audio.lastClip?.name}/{oldRifle.audio.lastClip?.name} | Gun plays {oldRifle.animation.lastPlayed}" +
+		return $"[t={Time.time:0.00}] count {shoot.countText.text} | fov {shoot.camera.fieldOfView:0.0} | sound camera " +
+			$"{shoot.audio.lastClip?.name ?? "-"}, Gun {oldRifle.audio.lastClip?.name ?? "-"} | Gun plays {oldRifle.animation.lastPlayed}" +
 			$" | shown: {string.Join(", ", shown)} | clones: {string.Join(", ", clones)} | stopped: {string.Join(", ", stopped)}" +
 			$" | crosshair {aim.x:0},{aim.y:0} {aim.width}x{aim.height} | timeScale {Time.timeScale} | {next} {PlayerPrefs.GetInt(next)}";
 	}
