@@ -45,8 +45,9 @@ public class GameObject : Object
 
 	public T AddComponent<T>() where T : Component, new()
 	{
-		components.Add(new T { gameObject = this });
-		return (T)components[^1];
+		var component = new T { gameObject = this };
+		components.Add(component);
+		return component;
 	}
 }
 

@@ -11,7 +11,7 @@ public class hoMove : MonoBehaviour
 	void Update()
 	{
 		if (!stopped)
-			transform.position = transform.position + direction * (speed * Time.deltaTime);
+			transform.position += direction * (speed * Time.deltaTime);
 	}
 
 	public void Stop()
