@@ -94,6 +94,7 @@ public class MonoBehaviour : Behaviour
 public static class Engine
 {
 	static readonly List<(float at, Action run)> timers = new();
+	static float fixedTime;
 
 	internal static void After(float seconds, Action run) => timers.Add((Time.time + seconds, run));
 
@@ -102,9 +103,10 @@ public static class Engine
 	{
 		GameObject.scene.Clear();
 		timers.Clear();
-		Time.time = 0;
+		Time.time = fixedTime = 0;
 	}
 
+	// Fixed steps of 0.02 s of play time run before Update: none, one or more a frame.
 	public static void RunFrame(float dt)
 	{
 		Time.deltaTime = dt * Time.timeScale;
@@ -116,7 +118,8 @@ public static class Engine
 			b.started = true;
 			b.Call("Start");
 		}
-		live.ForEach(b => b.Call("FixedUpdate"));
+		for (; fixedTime + 0.02f <= Time.time; fixedTime += 0.02f)
+			live.ForEach(b => b.Call("FixedUpdate"));
 		live.ForEach(b => b.Call("Update"));
 		var due = timers.FindAll(t => t.at <= Time.time);
 		timers.RemoveAll(t => t.at <= Time.time);

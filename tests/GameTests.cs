@@ -53,7 +53,8 @@ public class GameTests
 	{
 		Level.Run(2.02f);
 		Level.Aim(shoot, new Vector3(0, 3, 10));
-		Frame("F");
+		Input.Press("F");
+		Engine.RunFrame(0.01f); // too short for a fixed step
 		Assert.Equal(("fire", true, 1), (shoot.audio.lastClip.name, shoot.muzleflash.activeSelf, Logged("We hit Backdrop")));
 		AssertTurnedToSurface("Bullet hole(Clone)");
 		AssertTurnedToSurface("Material effect(Clone)");

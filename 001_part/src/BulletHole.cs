@@ -31,7 +31,6 @@ public partial class BulletHole : MonoBehaviour
                 100))
         {
             this.audio.PlayOneShot(gunSnd);
-            // Nothing here turns the flash off again.
             Muzzleflash.SetActive(true);
             // Range(0, 3) with integers excludes 3, so bulletTex needs at least three entries.
             Instantiate(bulletTex[UnityEngine.Random.Range(0, 3)], hit.point,
@@ -45,6 +44,7 @@ public partial class BulletHole : MonoBehaviour
         // StopAll cuts any other animation on this object so the bolt clip plays alone.
         this.animation.Play("Bolt", PlayMode.StopAll);
         yield return new WaitForSeconds(1);
+        Muzzleflash.SetActive(false);
         Debug.Log("Reload Time");
         yield break;
     }

@@ -56,6 +56,14 @@ public static	bool adfalse =true;
 	
 	
 	void Update(){
+		// Key presses last one frame, and a frame may run no fixed step, so the key is read here.
+		if (Input.GetKeyDown (KeyCode.F)) {
+			if (counter > timeDelay)
+			{
+				isWalk=true;
+				Shootbtn();
+			}
+		}
 		// Shows progress against enemyToKill, e.g. 3 hits of 10 reads "3/10". Completion uses
 		// checkCount instead.
 		countText.text = count.ToString() + "/" + enemyToKill;
@@ -83,13 +91,6 @@ public static	bool adfalse =true;
 	
 	void FixedUpdate () {
 		
-		if (Input.GetKeyDown (KeyCode.F)) {
-			if (counter > timeDelay)
-			{
-				isWalk=true;
-				Shootbtn();
-			}
-		}
 		counter = counter + Time.deltaTime;
 
 	}
