@@ -23,10 +23,10 @@ public class GameTests
 		gun = GameObject.Find("Gun");
 	}
 
-	static void Frame(string press = "")
+	static void Frame(string press = "", float seconds = Level.FrameTime)
 	{
 		Input.Press(press);
-		Engine.RunFrame(Level.FrameTime);
+		Engine.RunFrame(seconds);
 	}
 
 	int Logged(string text) => log.ToString().Split('\n').Count(line => line.Contains(text));
@@ -53,8 +53,7 @@ public class GameTests
 	{
 		Level.Run(2.02f);
 		Level.Aim(shoot, new Vector3(0, 3, 10));
-		Input.Press("F");
-		Engine.RunFrame(0.01f); // too short for a fixed step
+		Frame("F", 0.01f); // too short for a fixed step
 		Assert.Equal(("fire", true, 1), (shoot.audio.lastClip.name, shoot.muzleflash.activeSelf, Logged("We hit Backdrop")));
 		AssertTurnedToSurface("Bullet hole(Clone)");
 		AssertTurnedToSurface("Material effect(Clone)");
