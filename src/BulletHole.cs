@@ -1,18 +1,12 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
-[Serializable]
-public partial class BulletHole : MonoBehaviour
+public class BulletHole : MonoBehaviour
 {
     public int amount;
     public AudioClip gunSnd;
     public GameObject Muzzleflash;
     public GameObject[] bulletTex;
-
-    public BulletHole()
-    {
-    }
 
     public virtual void Start()
     {
@@ -46,10 +40,5 @@ public partial class BulletHole : MonoBehaviour
         yield return new WaitForSeconds(1);
         Muzzleflash.SetActive(false);
         Debug.Log("Reload Time");
-        yield break;
-    }
-
-    public virtual void Main()
-    {
     }
 }

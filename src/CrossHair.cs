@@ -1,8 +1,6 @@
-using System;
 using UnityEngine;
 
-[Serializable]
-public partial class CrossHair : MonoBehaviour
+public class CrossHair : MonoBehaviour
 {
     public Texture2D aim;
 
@@ -16,9 +14,5 @@ public partial class CrossHair : MonoBehaviour
         // centre, e.g. 1920x1080 gives (914, 478); the 200x200 box is only clipping room for the
         // image.
         GUI.Label(new Rect(Screen.width / 2.1F, Screen.height / 2.26F, (float)(200), (float)(200)), aim);
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -1,8 +1,6 @@
-using System;
 using UnityEngine;
 
-[Serializable]
-public partial class ZoomCamera : MonoBehaviour
+public class ZoomCamera : MonoBehaviour
 {
     public int zoom;
     public int normal;
@@ -53,9 +51,5 @@ public partial class ZoomCamera : MonoBehaviour
             zoompannel.SetActive(false);
             gun.SetActive(true);
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }
