@@ -16,7 +16,7 @@ public class BulletHole : MonoBehaviour
     public virtual void Update()
     {
         Vector3 fwd = this.transform.TransformDirection(Vector3.forward);
-        RaycastHit hit = default(RaycastHit);
+        RaycastHit hit;
         Debug.DrawRay(this.transform.position, fwd * 100, Color.green);
         // A press that hits nothing within 100 units plays no sound, flash, mark or reload.
         if (Input.GetButtonDown("Fire1") && Physics.Raycast(this.transform.position,
@@ -27,7 +27,7 @@ public class BulletHole : MonoBehaviour
             this.audio.PlayOneShot(gunSnd);
             Muzzleflash.SetActive(true);
             // Range(0, 3) with integers excludes 3, so bulletTex needs at least three entries.
-            Instantiate(bulletTex[UnityEngine.Random.Range(0, 3)], hit.point,
+            Instantiate(bulletTex[Random.Range(0, 3)], hit.point,
                         Quaternion.FromToRotation(Vector3.up, hit.normal));
             StartCoroutine(Reload());
         }

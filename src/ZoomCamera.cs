@@ -27,18 +27,17 @@ public class ZoomCamera : MonoBehaviour
 
     public virtual void Update()
     {
-        bool cond0 = true;
         // Right-click toggles zoom only when no finger is on the screen, so a touch does not also
         // act as a mouse press.
         if (Input.GetMouseButtonDown(1) && Input.touchCount == 0)
         {
             IsZoomed = !IsZoomed;
         }
-        if (IsZoomed == cond0)
+        if (IsZoomed)
         {
             // Lerping by deltaTime*smooth each frame eases the view toward 25 degrees without ever
             // quite reaching it; at 60 fps about 8% of the gap closes per frame.
-            this.camera.fieldOfView = Mathf.Lerp(this.camera.fieldOfView, (float)zoom,
+            this.camera.fieldOfView = Mathf.Lerp(this.camera.fieldOfView, zoom,
                                                  Time.deltaTime * smooth);
             // The gun and scope overlay are swapped every frame, so both must be assigned.
             gun.SetActive(false);
@@ -46,7 +45,7 @@ public class ZoomCamera : MonoBehaviour
         }
         else
         {
-            this.camera.fieldOfView = Mathf.Lerp(this.camera.fieldOfView, (float)normal,
+            this.camera.fieldOfView = Mathf.Lerp(this.camera.fieldOfView, normal,
                                                  Time.deltaTime * smooth);
             zoompannel.SetActive(false);
             gun.SetActive(true);
