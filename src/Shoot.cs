@@ -51,7 +51,7 @@ public static	bool adfalse =true;
 		Time.timeScale =1;
 		isWalk =false;
 		GameObject.Find("Gun").GetComponent<Animation>().Play("Idle");
-		StartCoroutine(MouseLok());
+		StartCoroutine(DisableMouseLook());
 	}
 	
 	
@@ -80,7 +80,7 @@ public static	bool adfalse =true;
 
 	}
 
-	IEnumerator MouseLok(){
+	IEnumerator DisableMouseLook(){
 		// Disables Player's MouseLook half a second after start.
 		yield return new WaitForSeconds (0.5f);
 		GameObject.Find("Player").GetComponent<MouseLook>().enabled = false;
